@@ -9,9 +9,9 @@ public class PlayerPrefsManagerTests
         Engine.Reset();
         PlayerPrefs.SetInt("SoundSettings", 0);
         PlayerPrefs.SetString("GameMode", "Runner");
-        new GameObject("PlayerPrefs_Manager").AddComponent<PlayerPrefs_Manager>();
+        Scenes.Start();
 
-        Engine.Frame(1f / 60f);
+        Engine.Frame(Commands.FrameTime);
 
         Assert.Equal(0, PlayerPrefs.GetInt("SoundSettings"));
         Assert.Equal("Runner", PlayerPrefs.GetString("GameMode"));

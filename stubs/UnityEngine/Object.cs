@@ -90,6 +90,11 @@ namespace UnityEngine
             return components.OfType<T>().FirstOrDefault();
         }
 
+        public T[] GetComponents<T>()
+        {
+            return components.OfType<T>().ToArray();
+        }
+
         public void SendMessage(string methodName, object value)
         {
             foreach (Component component in components.ToArray())
