@@ -86,5 +86,17 @@ namespace AdColony
                 });
             }
         }
+
+        internal static void Reset()
+        {
+            OnConfigurationCompleted = null;
+            OnRequestInterstitial = null;
+            OnRequestInterstitialFailed = null;
+            OnOpened = null;
+            OnClosed = null;
+            OnExpiring = null;
+            OnRewardGranted = null;
+            OnCustomMessageReceived = null;
+        }
     }
 }

@@ -55,6 +55,11 @@ public static class AppLovin
         }
     }
 
+    internal static void Reset()
+    {
+        initialized = interstitialReady = rewardedReady = false;
+    }
+
     private static void Send(string ev)
     {
         GameObject.Find(listener)?.SendMessage("onAppLovinEventReceived", ev);

@@ -43,5 +43,12 @@ namespace ChartboostSDK
                 Engine.Post(() => didCompleteRewardedVideo?.Invoke(location, 0));
             }
         }
+
+        internal static void Reset()
+        {
+            initialized = cached = false;
+            didInitialize = null;
+            didCompleteRewardedVideo = null;
+        }
     }
 }

@@ -62,6 +62,11 @@ namespace GoogleMobileAds.Api
 
         public static RewardBasedVideoAd Instance => instance ??= new RewardBasedVideoAd();
 
+        internal static void Reset()
+        {
+            instance = null;
+        }
+
         public void LoadAd(AdRequest request, string adUnitId)
         {
             Engine.Post(() => loaded = !string.IsNullOrEmpty(adUnitId));

@@ -36,5 +36,10 @@ namespace UnityEngine.Advertisements
                 });
             }
         }
+
+        internal static void Reset()
+        {
+            ready = false;
+        }
     }
 }
