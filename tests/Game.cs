@@ -10,10 +10,14 @@ using Xunit;
 /// <summary>Drives the game as the example does: a fresh engine, its scenes and its commands.</summary>
 static class Game
 {
-    /// <summary>Loads the splash from a fresh engine, as the example starts.</summary>
-    public static void Start()
+    /// <summary>Loads the splash from a fresh engine with these settings saved, as the example starts.</summary>
+    public static void Start(params (string key, int value)[] saved)
     {
         Engine.Reset();
+        foreach ((string key, int value) in saved)
+        {
+            PlayerPrefs.SetInt(key, value);
+        }
         Scenes.Start();
     }
 
@@ -46,12 +50,7 @@ static class Game
     /// <summary>A fresh game, with these settings saved, from the splash through the menu into a run of the mode.</summary>
     public static void Play(string mode, params (string key, int value)[] saved)
     {
-        Engine.Reset();
-        foreach ((string key, int value) in saved)
-        {
-            PlayerPrefs.SetInt(key, value);
-        }
-        Scenes.Start();
+        Start(saved);
         Menu();
         Run("click MainMenu PlayGame " + mode, "frames 2");
     }
