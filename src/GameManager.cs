@@ -14,7 +14,7 @@ public class GameManager : MonoBehaviour
     public int levelNumber;
 
     private int starsCollected;
-    //win or lose happens once per run; Player calls GameOver every frame while upside down
+    //win or lose happens once per run
     private bool levelEnded;
 
     public void CollectTime()

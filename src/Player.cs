@@ -34,8 +34,8 @@ public class Player : MonoBehaviour
     private bool entered;//char. has entered water area
 
     /// <summary>
-    /// Guards the crash path so further "Obst" contacts after the first do not repeat the crash
-    /// sound, smoke and game over.
+    /// Guards the crash and upside-down paths so further "Obst" contacts, or frames upside down,
+    /// after the first do not repeat the crash sound, smoke, fire and game over.
     /// </summary>
     private bool gameOver = false;
 
@@ -160,7 +160,7 @@ public class Player : MonoBehaviour
     //exit water area
     void OnTriggerExit2D(Collider2D collider)
     {
-        if (entered)
+        if (entered && collider.gameObject.tag == "water")
         {
             entered = false;
             GetComponent<SimpleControlVehicle>().maxSpeed *= 2;
@@ -231,7 +231,7 @@ public class Player : MonoBehaviour
         if (GetComponent<Transform>().rotation.z > 0.8f || GetComponent<Transform>().rotation.z < -0.8f)
         {
             // Any velocity.x under 0.1, including reversing, counts as stopped.
-            if (GetComponent<Rigidbody2D>().velocity.x < 0.1f)
+            if (GetComponent<Rigidbody2D>().velocity.x < 0.1f && !gameOver)
             {
                 // Fire starts one second after the run ends.
                 Invoke("PlayFire", 1f);

@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -68,5 +70,11 @@ static class Game
     public static bool Shown(string name)
     {
         return GameObject.Find(name) != null;
+    }
+
+    /// <summary>How many coroutines and Invokes the engine holds waiting.</summary>
+    public static int Pending()
+    {
+        return ((ICollection)typeof(Engine).GetField("routines", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Count;
     }
 }

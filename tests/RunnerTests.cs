@@ -105,7 +105,11 @@ public class RunnerTests
         Game.Run("tilt 180", "frames 1");
         Assert.True(Game.Shown("Lose Panel"));
         Assert.False(Game.Get<ParticleSystem>("Fire").isPlaying);
-        Game.Run("frames 70");
+        // The run ends once: frames upside down queue no further fire calls.
+        int pending = Game.Pending();
+        Game.Run("frames 10");
+        Assert.Equal(pending, Game.Pending());
+        Game.Run("frames 60");
         Assert.True(Game.Get<ParticleSystem>("Fire").isPlaying);
     }
 
