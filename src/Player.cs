@@ -111,8 +111,7 @@ public class Player : MonoBehaviour
         //time bonus gameobject is collected
         if (collision.gameObject.tag == "TimeBonus")
         {
-            float temp = collision.GetComponent<TimeBonus>().TimeToAdd;
-            GameObject.Find("Timer").GetComponent<TimerScript>().TimerValue += temp;
+            GameObject.Find("Timer").GetComponent<TimerScript>().TimerValue += collision.GetComponent<TimeBonus>().TimeToAdd;
             Destroy(collision.gameObject);
             gamemanager.CollectTime();
         }

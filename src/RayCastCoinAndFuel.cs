@@ -25,7 +25,7 @@ public class RayCastCoinAndFuel: MonoBehaviour
                 yPosition = hit.distance;
                 // The ray starts 2 below the object, so this places it 1 unit above the hit point.
                 transform.position = new Vector3(transform.position.x, transform.position.y - yPosition - 1f, 0f);
-                position = (Vector2)transform.position;
+                position = transform.position;
                 moved = true;
             }
         }

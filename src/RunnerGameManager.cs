@@ -189,7 +189,7 @@ public class RunnerGameManager: MonoBehaviour
         if(value < 0)
         {
             textTime = Time.time + 1f;
-            additionalText.text = string.Empty + value.ToString();
+            additionalText.text = value.ToString();
         }
         coinsCollected += value;
         // The total never drops below zero: 30 plus -50 gives 0.
