@@ -156,7 +156,7 @@ public class RunnerGameManager: MonoBehaviour
 			AchievementControll.instance.UpdateVehicleDistanceAchievementProgress (distance, vehicleChoosen);
             AchievementControll.instance.UpdateCoinsAchievementsProgress(coinsCollected);
             UpdateHighScore(distance);
-            pauseButton.gameObject.GetComponent<Button>().interactable = false;
+            pauseButton.GetComponent<Button>().interactable = false;
             gameOverCheck = true;
             player.GetComponent<Player>().DisableControls();
             // Invoke follows timeScale, so the panel appears after 2 s of game time.

@@ -34,7 +34,7 @@ public class SemaphoreScript : MonoBehaviour
         timePassed = Time.time + lightDuration;
         if (additionalText == null)
         {
-            additionalText = GameObject.Find("Additional Text").gameObject.GetComponent<Text>();
+            additionalText = GameObject.Find("Additional Text").GetComponent<Text>();
         }
     }
 
