@@ -72,7 +72,7 @@ public class AdvertisementsManager : MonoBehaviour
         RequestAdmobInterstitial_2();
 
 
-        RequestAdMobReward_1();
+        InitializeAdMobReward_1();
 
         AdColonyHandlers();
         ConfigureAdColony();
@@ -190,7 +190,7 @@ public class AdvertisementsManager : MonoBehaviour
     //Admob Reward Based Video Ads
 
 
-    private void RequestAdMobReward_1()
+    private void InitializeAdMobReward_1()
     {
         // RewardBasedVideoAd is a single shared instance, so the same object is reloaded after
         // every close.
