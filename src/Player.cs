@@ -25,10 +25,10 @@ public class Player : MonoBehaviour
     private Transform playerTransform;
     //gamemode
     private string gameMode;
-    //flip conditions (90 degree segments for logic assignment)
+    //backflip conditions (90 degree segments for logic assignment)
     private bool rot90, rot180, rot270, rot360;
     private float rot;
-    //backflip conditions
+    //flip conditions
     private bool rot90f, rot180f, rot270f, rot360f;
     private float rotf;
     private bool entered;//char. has entered water area
